@@ -403,7 +403,7 @@ public class PlayerControl : MonoBehaviour
        // empty 100 health.
        healthManager(_foodDemage*Time.deltaTime);
     }
-    void hitDemage()
+    public void hitDemage()
     {
         healthManager(_attackDemage);
     }
