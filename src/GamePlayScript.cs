@@ -80,7 +80,7 @@ public class GamePlayScript : MonoBehaviour {
     public void OnMainMenu()
     {
         audio.PlayOneShot(Buttonaudiclip, 1.0f);
-
+        Time.timeScale = 1;
         Application.LoadLevel("Loading_Scene");
 
     }

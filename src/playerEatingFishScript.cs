@@ -143,18 +143,18 @@ public class playerEatingFishScript : MonoBehaviour
             canEatShip = true;
 			print ("going to destroy this");
 			StartCoroutine (dest (col.gameObject));
-			// Ship root is destroyed after 3.5 seconds; dest frees its physics after 1 second so
-			// it sinks first.
-			Destroy (col.transform.root.gameObject, 3.5f);
+			// The ship, the collider's parent, is destroyed after 3.5 seconds; dest frees its
+			// physics after 1 second so it sinks first.
+			Destroy (col.transform.parent.gameObject, 3.5f);
         }
 	}
 	IEnumerator dest(GameObject obj)
 	{
 		yield return new WaitForSeconds (1);
-		obj.transform.root.GetComponent<Rigidbody> ().useGravity = true;
-		obj.transform.root.GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.None;
-		obj.transform.root.GetComponent<clampscriptforShip> ().enabled = false;
-		obj.transform.root.GetComponent<SchoolChild> ().enabled = false;
+		obj.transform.parent.GetComponent<Rigidbody> ().useGravity = true;
+		obj.transform.parent.GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.None;
+		obj.transform.parent.GetComponent<clampscriptforShip> ().enabled = false;
+		obj.transform.parent.GetComponent<SchoolChild> ().enabled = false;
 	}
 
 	void OnTriggerExit (Collider col)

@@ -76,8 +76,9 @@ namespace UnityEngine
 					Call (c, "OnAnimatorMove");
 			Send ("LateUpdate");
 			time += Time.deltaTime;
-			var due = timers.Where (t => t.at <= time).OrderBy (t => t.at).ToList ();
-			timers.RemoveAll (t => t.at <= time);
+			// Within a thousandth of a second, so that the sum of frames meets a whole wait.
+			var due = timers.Where (t => t.at <= time + 0.001f).OrderBy (t => t.at).ToList ();
+			timers.RemoveAll (due.Contains);
 			foreach (var t in due)
 				if (t.owner)
 					t.action ();

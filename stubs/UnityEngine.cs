@@ -57,6 +57,7 @@ namespace UnityEngine
 		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public void SetActive (bool value) => activeSelf = value;
 		public T GetComponent<T> () => components.OfType<T> ().FirstOrDefault ();
+		public T[] GetComponents<T> () => components.OfType<T> ().ToArray ();
 		public T AddComponent<T> () where T : Component => (T)AddComponent (typeof (T));
 
 		/// <summary>

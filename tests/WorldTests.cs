@@ -11,12 +11,6 @@ using Xunit;
 /// </summary>
 public class WorldTests
 {
-	static T Set<T> (T component, string field, object value)
-	{
-		typeof (T).GetField (field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).SetValue (component, value);
-		return component;
-	}
-
 	static GameObject At (string name, float x, float y, float z)
 	{
 		var o = new GameObject (name);
@@ -40,7 +34,7 @@ public class WorldTests
 		var points = new GameObject[8];
 		for (int i = 0; i < 8; i++) {
 			points [i] = At ("Point" + i, 20 * MathF.Cos (i * MathF.PI / 4), 0, 20 * MathF.Sin (i * MathF.PI / 4));
-			Set (boat, "point" + "abcdefgh" [i], points [i]);
+			boat.Set ("point" + "abcdefgh" [i], points [i]);
 		}
 		for (int i = 0; i < 8; i++) {
 			var next = typeof (Movementpoints).GetField ("p" + "BCDEFGHA" [i]);
@@ -57,7 +51,7 @@ public class WorldTests
 		var low = At ("CamTarget1", 0, 50, 0);
 		var high = At ("CamTarget2", 0, 70, 0);
 		var camera = new GameObject ("Camera").AddComponent<PlayerCamera> ();
-		Set (Set (Set (camera, "_cameraDistanceFromPlayer", 10f), "_cameraFollowDamping", 5f), "_cameraRotationalDamping", 5f);
+		camera.Set ("_cameraDistanceFromPlayer", 10f).Set ("_cameraFollowDamping", 5f).Set ("_cameraRotationalDamping", 5f);
 		camera._cameraTargetTransform = camera._cameraTargetTransform1 = low.transform;
 		camera._cameraTargetTransform2 = high.transform;
 		camera.PLayer = player.transform;
@@ -80,8 +74,8 @@ public class WorldTests
 		var bar = new GameObject ("HealthBar").AddComponent<Image> ();
 		var control = fish.AddComponent<PlayerControl1> ();
 		foreach (var (field, value) in new [] { ("_maximumHealth", 100f), ("_foodDemage", 10f), ("_upperWaterMax", 65.6f), ("_upperWaterMin", 62f), ("_underwaterMax", 60f) })
-			Set (control, field, value);
-		Set (control, "_healthBarForeground", bar);
+			control.Set (field, value);
+		control.Set ("_healthBarForeground", bar);
 		Engine.Run (1);
 		// The drain runs in both Update and FixedUpdate: 20 of 100 a second.
 		Assert.Equal (0.8f, bar.transform.localScale.x, 0.01f);
@@ -95,9 +89,9 @@ public class WorldTests
 		Engine.Reset ();
 		var horizontal = new GameObject ("Horizontal").AddComponent<Text> ();
 		var vertical = new GameObject ("Vertical").AddComponent<Text> ();
-		Set (Set (new GameObject ("Check").AddComponent<Check> (), "_horizontal", horizontal), "_vertical", vertical);
+		new GameObject ("Check").AddComponent<Check> ().Set ("_horizontal", horizontal).Set ("_vertical", vertical);
 		var alone = new GameObject ("Alone").AddComponent<Text> ();
-		Set (new GameObject ("Half").AddComponent<Check> (), "_horizontal", alone);
+		new GameObject ("Half").AddComponent<Check> ().Set ("_horizontal", alone);
 		CrossPlatformInputManager.SetAxis ("Horizontal", 0.5f);
 		CrossPlatformInputManager.SetAxis ("Vertical", -1);
 		Engine.Frame ();
