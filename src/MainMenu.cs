@@ -300,6 +300,11 @@ public class MainMenu : MonoBehaviour
 	public void removeAdds()
 	{
 		audio.PlayOneShot(Buttonaudiclip, 1.0f);
+		if (inapp.BuyProduct ("removeads"))
+		{
+			PlayerPrefs.SetInt ("removeads", 1);
+			removeAds.SetActive (false);
+		}
 	}
 
 	public void FishGame()

@@ -82,5 +82,13 @@ public class level_Selection : MonoBehaviour
 	public void unlockAllLevels ()
 	{
 		audio.PlayOneShot (audiclip, 1f);
+		if (inapp.BuyProduct ("unlockall")) {
+			// The last button's index, so Start unlocks every level on later visits too.
+			PlayerPrefs.SetInt ("level", levels.transform.childCount - 1);
+			for (int i = 0; i < levels.transform.childCount; i++) {
+				levels.transform.GetChild (i).GetComponent<Button> ().interactable = true;
+			}
+			unlockLevels.SetActive (false);
+		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
@@ -25,6 +26,7 @@ public class GameTests
 		foreach (var (key, value) in saved)
 			PlayerPrefs.SetInt (key, value);
 		playerEatingFishScript.isEating = false;
+		InappPurchases.answersPaid = false;
 		MainMenu.currentTexture = 0;
 		CrossPlatformInputManager.SetAxis ("Horizontal", 0);
 	}
@@ -165,6 +167,37 @@ public class GameTests
 		Assert.Contains ("id=com.cylaza.swim.simulation.deepseadive", printed);
 		Assert.Contains ("id=com.markhor.formularacingfever2016", printed);
 		Assert.Contains ("MoreButton Pressed", printed);
+	}
+
+	[Fact]
+	public void RemoveAdsIsSavedAndHiddenOnlyWhenPaid ()
+	{
+		Menu ();
+		Do ("click MainMenu removeAdds");
+		Assert.Equal (0, PlayerPrefs.GetInt ("removeads"));
+		Assert.True (Active ("removeAds"));
+		InappPurchases.answersPaid = true;
+		Do ("click MainMenu removeAdds");
+		Assert.Equal (1, PlayerPrefs.GetInt ("removeads"));
+		Assert.False (Active ("removeAds"));
+		Do ("click MainMenu Play", "wait 0.04");
+		Assert.DoesNotContain ("ads:", Printed ("click LevelSelection LoadLevel 1"));
+	}
+
+	[Fact]
+	public void AllLevelsUnlockOnlyWhenPaidAndStayUnlocked ()
+	{
+		Menu ();
+		Do ("click MainMenu Play", "wait 0.04", "click LevelSelection unlockAllLevels");
+		Assert.False (Get<Button> ("Level2").interactable);
+		Assert.Equal (0, PlayerPrefs.GetInt ("level"));
+		Assert.True (Active ("unlockLevels"));
+		InappPurchases.answersPaid = true;
+		Do ("click LevelSelection unlockAllLevels");
+		Assert.All (Enumerable.Range (1, 5), i => Assert.True (Get<Button> ("Level" + i).interactable));
+		Assert.False (Active ("unlockLevels"));
+		Do ("click LevelSelection Back", "wait 0.02", "click MainMenu Play", "wait 0.04");
+		Assert.All (Enumerable.Range (1, 5), i => Assert.True (Get<Button> ("Level" + i).interactable));
 	}
 
 	[Fact]
