@@ -21,7 +21,7 @@ namespace UnityEngine
 		public static readonly List<GameObject> objects = new List<GameObject> ();
 		public static readonly SortedDictionary<string, int> prefs = new SortedDictionary<string, int> ();
 		public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode> ();
-		public static int scene = -1, next = -1;
+		internal static int scene = -1, next = -1;
 		public static bool quit;
 
 		public static void AddScene (string name, Action build) => scenes.Add ((name, build));
@@ -38,8 +38,7 @@ namespace UnityEngine
 		/// </summary>
 		public static void Reset ()
 		{
-			objects.ForEach (o => o.destroyed = true);
-			objects.Clear ();
+			objects.ToList ().ForEach (o => o.Remove ());
 			scenes.Clear ();
 			timers.Clear ();
 			prefs.Clear ();
