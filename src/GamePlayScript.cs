@@ -58,7 +58,6 @@ public class GamePlayScript : MonoBehaviour {
 		AdsManager.Instance.NativeaSmalldestroy();
 		AdsManager.Instance.nativeaddsmallcenter();
         audio.PlayOneShot(Buttonaudiclip, 1.0f);
-        audio.PlayOneShot(Buttonaudiclip, 1.0f);
         pausePanel.SetActive(false);
         gamePlayPanel.SetActive(true);
         Map.SetActive(true);

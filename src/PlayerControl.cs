@@ -327,9 +327,7 @@ public class PlayerControl : MonoBehaviour
                                *Time.deltaTime*_vertialMovementFactor;
 
         transform.position+=_forwardMotion;
-		// Reads the literal "Horizontal" axis rather than _horizontalAxis, so changing the
-		// serialized axis name does not affect turning.
-		_yRotation+=CrossPlatformInputManager.GetAxis("Horizontal")*_rotationalMovementFactor;
+		_yRotation+=CrossPlatformInputManager.GetAxis(_horizontalAxis)*_rotationalMovementFactor;
 		Quaternion _fishRotation=Quaternion.Euler(0,_yRotation,0);
         // Slerp rate uses _rotationalMovementFactor as well, so that field scales both turn amount
         // and turn smoothing.

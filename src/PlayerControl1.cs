@@ -129,7 +129,6 @@ public class PlayerControl1 : MonoBehaviour
         }
         void Update()
         {
-            foodDemage();
             //Clamping Player Position
             Vector3 playerPosition = transform.position;
             // Clamps after movement so the fish stays inside the play volume; height is capped at
@@ -260,7 +259,7 @@ public class PlayerControl1 : MonoBehaviour
             transform.position += desiredMovement;
             // _yRotation is the target heading and only accumulates; the Slerp below eases the
             // transform toward it.
-            _yRotation += CrossPlatformInputManager.GetAxis("Horizontal") * _rotationalMovementFactor;
+            _yRotation += CrossPlatformInputManager.GetAxis(_horizontalAxis) * _rotationalMovementFactor;
             Quaternion desiredRotation = Quaternion.Euler(0f ,_yRotation ,0f);
             // The blend fraction is factor times frame time; with factor 1 and a 0.02 s step, each
             // call covers 2% of the remaining angle.

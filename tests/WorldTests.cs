@@ -77,8 +77,7 @@ public class WorldTests
 			control.Set (field, value);
 		control.Set ("_healthBarForeground", bar);
 		Engine.Run (1);
-		// The drain runs in both Update and FixedUpdate: 20 of 100 a second.
-		Assert.Equal (0.8f, bar.transform.localScale.x, 0.01f);
+		Assert.Equal (0.9f, bar.transform.localScale.x, 0.01f);
 		Assert.Equal (184, fish.transform.position.x);
 		Assert.True (RenderSettings.fog);
 	}
