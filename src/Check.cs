@@ -13,9 +13,6 @@ public class Check : MonoBehaviour
 	[SerializeField]
 	private Text _vertical;
 
-	public Check ()
-	{}
-
 	private void Update ()
 	{
 		// If either label is unassigned, neither axis value is written.
