@@ -513,7 +513,7 @@ public class PlayerControl : MonoBehaviour
 		onWater = true;
 		jumpParticleEffects.transform.position = SharkRoot.transform.position;
 		// Splash is spawned at the player and removed after one second.
-		GameObject insstantiatedSplash = Instantiate (jumpParticleEffects, transform.position, transform.rotation) as GameObject;
-		Destroy (insstantiatedSplash, 1);
+		GameObject splash = Instantiate (jumpParticleEffects, transform.position, transform.rotation) as GameObject;
+		Destroy (splash, 1);
 	}
 }

@@ -11,7 +11,7 @@ public class loading : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		StartCoroutine ("FishBiteDelay");
+		StartCoroutine ("MainMenuDelay");
 	}
 	
 	// Update is called once per frame
@@ -20,7 +20,7 @@ public class loading : MonoBehaviour
 		
 	}
 
-	public IEnumerator FishBiteDelay()
+	public IEnumerator MainMenuDelay()
 	{
 		yield return new WaitForSeconds (4);
 		Application.LoadLevel ("MainMenu");

@@ -169,8 +169,8 @@ public class playerEatingFishScript : MonoBehaviour
 	public void setCountText ()
 	{
 		// Remaining quota shown to the player; e.g. currentPerson 3 with 1 eaten shows 2.
-		int countApple = level_Selection.currentPerson - count;
-		countText.text = countApple.ToString ();
+		int remainingPersons = level_Selection.currentPerson - count;
+		countText.text = remainingPersons.ToString ();
 		if (count >= level_Selection.currentPerson) {
 			print ("two enemies killed");
 			Invoke ("levelComplete", 1f);
