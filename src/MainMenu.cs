@@ -39,7 +39,7 @@ public class MainMenu : MonoBehaviour
 		TotalCoins.text = PlayerPrefs.GetInt ("coins", 0).ToString ();
 		// A missing or 0 sound key means sound on, and 1 means off, matching the values the sound
 		// button writes.
-		isSound = PlayerPrefs.GetInt ("sound", 0) == 0 ? true : false; 
+		isSound = PlayerPrefs.GetInt ("sound", 0) == 0;
 
 		if (isSound) 
 		{

@@ -306,7 +306,7 @@ public class PlayerControl : MonoBehaviour
     void handleAnimatorInput()
     {
         // Sum of absolute axes, so diagonal input gives up to 2, not 1.
-        float _speedFactor=(_absHorizontal+_absVertical)*1f;
+        float _speedFactor=_absHorizontal+_absVertical;
         _localAnimator.SetFloat(AnimatorHashes._horizontal,_joystick_horizontal);
         _localAnimator.SetFloat(AnimatorHashes._vertical,_joystick_vertical);
         _localAnimator.SetFloat(AnimatorHashes._speedFactor,_speedFactor);
@@ -513,7 +513,7 @@ public class PlayerControl : MonoBehaviour
 		onWater = true;
 		jumpParticleEffects.transform.position = SharkRoot.transform.position;
 		// Splash is spawned at the player and removed after one second.
-		GameObject splash = Instantiate (jumpParticleEffects, transform.position, transform.rotation) as GameObject;
+		GameObject splash = Instantiate (jumpParticleEffects, transform.position, transform.rotation);
 		Destroy (splash, 1);
 	}
 }

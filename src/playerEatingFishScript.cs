@@ -119,7 +119,7 @@ public class playerEatingFishScript : MonoBehaviour
 	}
 	public void bloodinstan()
 	{
-		GameObject bloodffect = Instantiate (BloodEffect, transform.position, transform.rotation) as GameObject;
+		Instantiate (BloodEffect, transform.position, transform.rotation);
 
 	}
 
